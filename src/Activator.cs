@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Activator : MonoBehaviour
+{
+	public GameObject _target;
+
+	private void Start()
+	{
+		_target.SetActive(true);
+	}
+}

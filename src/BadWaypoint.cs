@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class BadWaypoint : MonoBehaviour
+{
+	public void OnTriggerEnter(Collider other)
+	{
+		if ((bool)base.transform.parent.GetComponent<BadWaypoints>())
+		{
+			base.transform.parent.GetComponent<BadWaypoints>().OnTriggerEnter(other);
+		}
+		else
+		{
+			base.transform.parent.GetComponent<BadWaypoint>().OnTriggerEnter(other);
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class COM : MonoBehaviour
+{
+	public Vector3 com;
+
+	public GameObject comObj;
+
+	private bool bol = true;
+
+	private void LateUpdate()
+	{
+		if (bol)
+		{
+			if (comObj != null)
+			{
+				GetComponent<Rigidbody>().centerOfMass = comObj.transform.localPosition;
+			}
+			else
+			{
+				GetComponent<Rigidbody>().centerOfMass = com;
+			}
+			Debug.Log((object)GetComponent<Rigidbody>().centerOfMass);
+			bol = false;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CargoDissapear : MonoBehaviour
+{
+	
+	public CargoDissapear()
+	{
+	}
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.GetComponentInParent<Aircraft>() == null)
+		{
+			return;
+		}
+		this.gameObject.SetActive(false);
+	}
+}

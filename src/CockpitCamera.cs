@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CockpitCamera : MonoBehaviour
+{
+	public GameObject[] _cockpits;
+	public GameObject _exteriorCamera;
+	public PlaneSelector _planeSelector;
+
+	public CockpitCamera ()
+	{
+	}
+		
+	public void SwitchCamera ()
+	{
+		_exteriorCamera.SetActive (!_exteriorCamera.activeSelf);
+
+		int currentPlane = FindObjectOfType<GameManager> ().CurrentPlane;
+
+		_cockpits [currentPlane].SetActive (!_cockpits [currentPlane].activeSelf);
+	}
+}

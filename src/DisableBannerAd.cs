@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DisableBannerAd : MonoBehaviour
+{
+	private void Start()
+	{
+		AdmobAd.Instance().HideBannerAd();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DropDisable : MonoBehaviour
+{
+	private void Start()
+	{
+		GameObject.Find("DropButton").SetActive(false);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FreeFlightButton : MonoBehaviour
+{
+    public int mission;
+
+    public void OnClick()
+    {
+        FindObjectOfType<GameManager>().PlayFreeFlight(mission);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GoToHangarButton : MonoBehaviour
+{
+    public void GoToHangar()
+    {
+        FindObjectOfType<GameManager>().GoToHangar();
+    }
+}
