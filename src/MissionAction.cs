@@ -1,0 +1,5 @@
+public enum MissionAction
+{
+	Started,
+	Ended
+}
