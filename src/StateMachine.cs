@@ -13,8 +13,6 @@ public class StateMachine<T>
 	private readonly MonoBehaviour _owner;
 	private Action _update;
 
-	public T State { get; private set; }
-
 	public StateMachine(MonoBehaviour owner)
 	{
 		_owner = owner;
@@ -22,7 +20,6 @@ public class StateMachine<T>
 
 	public void SetState(T state)
 	{
-		State = state;
 		// The update method is set before Begin runs, so a Begin that changes state again keeps the newer one.
 		_update = Find("Update_" + state);
 		Action begin = Find("Begin_" + state);
