@@ -21,12 +21,10 @@ public static class AnalyticsManager {
     public static void SendEventToAnalytics( string category ,  string action ) {
 
         SendEventToAnalytics( category ,action, null, -1 );
-        DebugEvents( category ,action, string.Empty );
     }
 
     public static void SendEventToAnalytics( string category ,  string action , string eventLabel ) {
         SendEventToAnalytics( category ,action, eventLabel, -1 );
-        DebugEvents( category ,action, eventLabel );
     }
 
     public static void SendEventToAnalytics( string category ,  string action , string eventLabel , int eventValue ) {

@@ -163,6 +163,7 @@ public class Mission : MonoBehaviour
 			}
 
 			fadeScreen = _winScreen;
+			PlayerPrefs.SetInt("MissionID" + gameManager.CurrentMission, 1);
 			gameManager.GetProgress().UnlockStar(gameManager.CurrentMission, 0);
 
 			if (!gameManager.DidRestart)

@@ -25,7 +25,7 @@ public class MuteButton : MonoBehaviour
             _audioSouceObject.SetActive(false);
         }
 
-        _clicked = _muteImage;
+        _clicked = _muteImage.activeSelf;
     }
 
     public void OnClick()
@@ -33,7 +33,7 @@ public class MuteButton : MonoBehaviour
         _clicked = !_clicked;
         _muteImage.SetActive(_clicked);
 
-        if (_audioSouce != null)
+        if (_audioSouce != null && _audioSouce.name == "Music")
         {
             _audioSouce.mute = _clicked;
             PlayerPrefs.SetInt("MusicBool", (0)); //Number 0 is false

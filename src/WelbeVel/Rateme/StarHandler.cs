@@ -39,11 +39,9 @@ namespace WelbeVel.Rateme
 
 		}
 
-        /// <summary>
-        /// Only stores the opt-out. The prompt itself is not removed here.
-        /// </summary>
         public void NeverClicked()
         {
+            DestroyHandler.Destroy ();
             if (Singleton<RatemeHandler>.instance != null)
             {
                 Singleton<RatemeHandler>.instance.DisableRateme();
