@@ -18,7 +18,7 @@ public class AchievementTests : GameTest
 	}
 
 	static int State(int i) => PlayerPrefs.GetInt("AchievementA" + i);
-	static int[] S(params int[] ids) => Array.ConvertAll(ids, State);
+	static int[] States(params int[] ids) => Array.ConvertAll(ids, State);
 	static int Hits => GoogleAnalyticsV3.Hits.Count;
 
 	void Fly(Vector3 pos, Vector3 v, float gear = 1f)
@@ -61,17 +61,17 @@ public class AchievementTests : GameTest
 		for (int m = 20; m < 29; m++) PlayerPrefs.SetInt("MissionID" + m, 1);
 		for (int s = 30; s < 59; s++) progress.UnlockStar(s / 3, s % 3);
 		ach.OnLevelComplete();
-		Equal(new[] { 1, 1, 0, 0, 0, 0 }, S(0, 1, 2, 3, 4, 5));
+		Equal(new[] { 1, 1, 0, 0, 0, 0 }, States(0, 1, 2, 3, 4, 5));
 		PlayerPrefs.SetInt("MissionID29", 1);
 		progress.UnlockStar(19, 2);
 		ach.OnLevelComplete();
-		Equal(new[] { 1, 1, 0, 0 }, S(2, 3, 4, 5));
+		Equal(new[] { 1, 1, 0, 0 }, States(2, 3, 4, 5));
 		for (int m = 0; m < 50; m++) PlayerPrefs.SetInt("MissionID" + m, 1);
 		for (int s = 0; s < 150; s++) progress.UnlockStar(s / 3, s % 3);
 		ach.OnLevelComplete();
-		Equal(new[] { 1, 1 }, S(4, 5));
+		Equal(new[] { 1, 1 }, States(4, 5));
 		ach.OnBuyAircraft();
-		Equal(new[] { 1, 0 }, S(6, 7));
+		Equal(new[] { 1, 0 }, States(6, 7));
 		for (int p = 1; p < 5; p++) progress.UnlockPlane(p);
 		ach.OnBuyAircraft();
 		Equal(1, State(7));
@@ -83,16 +83,16 @@ public class AchievementTests : GameTest
 		Scene();
 		Fly(Vector3.up * 50, Vector3.right * 121);
 		Fly(Vector3.up * 10001, Vector3.zero);
-		Equal(new[] { 1, 1, 0 }, S(12, 13, 14));
+		Equal(new[] { 1, 1, 0 }, States(12, 13, 14));
 		Fly(Vector3.up * 100001, Vector3.down * 136);
-		Equal(new[] { 1, 1, 0 }, S(14, 17, 18));
+		Equal(new[] { 1, 1, 0 }, States(14, 17, 18));
 		Fly(Vector3.up * 4, Vector3.zero);
 		Equal(1, State(18));
 		Fly(Vector3.up * 150, Vector3.right * 50);
 		Fly(Vector3.up * 150, Vector3.right * 50, 0f);
 		Fly(Vector3.up * 10, Vector3.right * 50, 1f);
 		Fly(Vector3.up * 10, Vector3.zero, 1f);
-		Equal(new[] { 0, 1 }, S(8, 9));
+		Equal(new[] { 0, 1 }, States(8, 9));
 		Fly(Vector3.up * 10, Vector3.zero, 0f);
 		Equal(1, State(8));
 	}
@@ -115,7 +115,7 @@ public class AchievementTests : GameTest
 		Equal(1, Hits);
 		ach.OnDeath();
 		ach.OnLevelComplete();
-		Equal(new[] { 2, 2, 1 }, S(19, 0, 1));
+		Equal(new[] { 2, 2, 1 }, States(19, 0, 1));
 		Equal(2, Hits);
 	}
 

@@ -12,11 +12,10 @@ using WelbeVel.Rateme;
 using Xunit;
 using static Xunit.Assert;
 using Object = UnityEngine.Object;
-using PP = UnityEngine.PlayerPrefs;
 
 public class MenuExtrasTests : GameTest
 {
-	static GameManager Gm() => Make<GameManager>("GameManager", g =>
+	static GameManager MakeGameManager() => Make<GameManager>("GameManager", g =>
 	{
 		Add<MissionInfoManager>(g, m => m._missionInfos = new[] { Add<MissionInfo>(g) });
 		Add<GameProgress>(g, p => { p._gold = Add<Gold>(g); p._isPlaneUnlocked = new bool[6]; });
@@ -25,9 +24,9 @@ public class MenuExtrasTests : GameTest
 	static void Set<T>(T o, string field, object v) => typeof(T).GetField(field, (System.Reflection.BindingFlags)60).SetValue(o, v);
 
 	static GameObject Off() { var g = new GameObject(); g.SetActive(false); return g; }
-	static bool A(Component c) => c.gameObject.activeSelf;
-	static bool A(GameObject g) => g.activeSelf;
-	static int P(string key) => PP.GetInt(key);
+	static bool IsActive(Component c) => c.gameObject.activeSelf;
+	static bool IsActive(GameObject g) => g.activeSelf;
+	static int Pref(string key) => PlayerPrefs.GetInt(key);
 	static string Store => "market://details?id=" + Application.bundleIdentifier;
 
 	static string Out(Action a)
@@ -40,17 +39,17 @@ public class MenuExtrasTests : GameTest
 	public void Facebook_like_pays_once_hides_and_opens_the_page()
 	{
 		Make<GoogleAnalyticsV3>();
-		var gold = Gm().GetComponent<Gold>();
+		var gold = MakeGameManager().GetComponent<Gold>();
 		var fb = Make<Facebook>(set: f => { f.isRewarded = true; f.gold = gold; f.moneyText = Make<Text>(); });
 		Host.Step();
 		Equal("2000", fb.moneyText.text);
 		fb.Like();
-		Equal((2000, false), (gold.Amount, A(fb)));
+		Equal((2000, false), (gold.Amount, IsActive(fb)));
 		Equal(new[] { fb.url }, Application.openedUrls);
 		Equal(new[] { "Facebook/Clicked//-1" }, GoogleAnalyticsV3.Hits);
 		var again = Make<Facebook>(set: f => f.isRewarded = true);
 		Host.Step();
-		False(A(again));
+		False(IsActive(again));
 	}
 
 	[Fact]
@@ -64,21 +63,21 @@ public class MenuExtrasTests : GameTest
 		b.OnClick(); Run(1f);
 		AdsHandler.Instance.VideoFails = false;
 		b.OnClick(); Run(1f);
-		Equal((100, true), (gold.Amount, A(b)));
+		Equal((100, true), (gold.Amount, IsActive(b)));
 		b.OnClick(); Run(1f);
-		Equal((200, false), (gold.Amount, A(b)));
+		Equal((200, false), (gold.Amount, IsActive(b)));
 		Host.Run(601f, 1f);
-		False(A(b));
-		PP.SetString("freeCoinsDate", DateTime.Now.AddDays(-1.1).ToFileTime().ToString());
+		False(IsActive(b));
+		PlayerPrefs.SetString("freeCoinsDate", DateTime.Now.AddDays(-1.1).ToFileTime().ToString());
 		Host.Run(600f, 1f);
-		True(A(b));
+		True(IsActive(b));
 	}
 
 	[Fact]
 	public void Video_timer_resets_claims_when_the_hour_moved_on()
 	{
 		RewardedVideoButton.CLAIMED = 2;
-		PP.SetInt("CHECK_TIME_HOUR_KEY", -1);
+		PlayerPrefs.SetInt("CHECK_TIME_HOUR_KEY", -1);
 		Make<RewardedVideoTimer>();
 		Host.Run(59f, 1f);
 		Equal(2, RewardedVideoButton.CLAIMED);
@@ -89,7 +88,7 @@ public class MenuExtrasTests : GameTest
 	[Fact]
 	public void Video_reward_adds_a_fifth_of_won_prizes_and_hides()
 	{
-		var gm = Gm();
+		var gm = MakeGameManager();
 		var info = gm.CurrentMissionInfo;
 		(info._objective1Prize, info._objective2Prize, info._objective3Prize) = (100, 200, 300);
 		gm.GetProgress().UnlockStar(0, 0); gm.GetProgress().UnlockStar(0, 2);
@@ -98,7 +97,7 @@ public class MenuExtrasTests : GameTest
 		screen._totalPrize = Make<Text>();
 		var b = Make<VideoAdRewardButton>(set: v => v.missionInfoScreen = screen);
 		Host.Click(b.gameObject); Run(2f);
-		Equal((80, "480", false), (gm.GetComponent<Gold>().Amount, screen._totalPrize.text, A(b)));
+		Equal((80, "480", false), (gm.GetComponent<Gold>().Amount, screen._totalPrize.text, IsActive(b)));
 	}
 
 	[Fact]
@@ -107,7 +106,7 @@ public class MenuExtrasTests : GameTest
 		GameManager gm = null;
 		Host.AddScene("Menu", () =>
 		{
-			gm = Gm(); Make<VideoAdHandler>(); Make<RestartVideoAdButton>();
+			gm = MakeGameManager(); Make<VideoAdHandler>(); Make<RestartVideoAdButton>();
 			Make<LoadingScreen>(set: l => { l.OverLay = l.BlackOverLay = Make<Image>(parent: l).gameObject; });
 		});
 		Host.AddScene("Game", () => { });
@@ -120,7 +119,7 @@ public class MenuExtrasTests : GameTest
 
 	static bool RateUs()
 	{
-		var t = Off(); Make<RateUsScreen>(set: r => r._rateUsScreen = t); Host.Step(); return A(t);
+		var t = Off(); Make<RateUsScreen>(set: r => r._rateUsScreen = t); Host.Step(); return IsActive(t);
 	}
 
 	static void Fresh(int runs) { Set<PopupActivator>(null, "_poupShown", false); PlayerPrefsHelper.SetExecutionCount(runs); }
@@ -130,14 +129,14 @@ public class MenuExtrasTests : GameTest
 		var (r, v) = (Off(), Off());
 		Make<PopupActivator>(set: p => { p._rateUsScreen = r; p._videoPopup = v; });
 		Host.Step();
-		return (A(r), A(v));
+		return (IsActive(r), IsActive(v));
 	}
 
 	[Fact]
 	public void Rate_us_shows_after_three_wins_until_rated()
 	{
 		Make<GoogleAnalyticsV3>();
-		var gm = Gm();
+		var gm = MakeGameManager();
 		Fresh(1);
 		gm.Victories = 3;
 		True(RateUs());
@@ -153,7 +152,7 @@ public class MenuExtrasTests : GameTest
 	[Fact]
 	public void Rate_us_on_even_runs_video_popups_on_odd_once()
 	{
-		var gm = Gm();
+		var gm = MakeGameManager();
 		Fresh(2);
 		True(RateUs());
 		Equal((true, false), Popups());
@@ -168,7 +167,7 @@ public class MenuExtrasTests : GameTest
 		var (a, b) = (Off(), Off());
 		foreach (var g in new[] { a, b }) Make<VideoPopup>(set: v => v._videoPopup = g);
 		Host.Step();
-		Equal((true, false), (A(a), A(b)));
+		Equal((true, false), (IsActive(a), IsActive(b)));
 	}
 
 	[Fact]
@@ -187,7 +186,7 @@ public class MenuExtrasTests : GameTest
 		Equal(new[] { 0, 1 }, new[] { Shown(), Shown() });
 		Object.FindObjectOfType<DestroyRateme>().Destroy();
 		Equal(new[] { 0, 0 }, new[] { Shown(), Shown() });
-		PP.SetString("ratemedate", DateTime.Now.AddHours(-2).ToString());
+		PlayerPrefs.SetString("ratemedate", DateTime.Now.AddHours(-2).ToString());
 		Equal(new[] { 0, 1 }, new[] { Shown(), Shown() });
 	}
 
@@ -208,7 +207,7 @@ public class MenuExtrasTests : GameTest
 		var h = Make<RatemeHandler>(set: r => r.ShowRateButton = true);
 		var s = Prompt();
 		Host.Step();
-		Equal((true, false, false), (A(s.RateButton), A(s.NeverButton), A(s.LaterButton)));
+		Equal((true, false, false), (IsActive(s.RateButton), IsActive(s.NeverButton), IsActive(s.LaterButton)));
 		var stars = s.StarRoot.GetComponentsInChildren<Image>();
 		Run(0.5f);
 		Host.PointerEnter(stars[2].gameObject);
@@ -217,7 +216,7 @@ public class MenuExtrasTests : GameTest
 		Equal(new[] { Blank, Blank, On, null, null }, stars.Select(i => i.sprite));
 		Host.Click(stars[4].gameObject);
 		True(s == null && h == null);
-		Equal(1, P("ratemeDisabled"));
+		Equal(1, Pref("ratemeDisabled"));
 		Equal(new[] { Store }, Application.openedUrls);
 	}
 
@@ -229,14 +228,14 @@ public class MenuExtrasTests : GameTest
 		Host.Step();
 		s.NeverClicked();
 		True(s == null);
-		Equal(1, P("ratemeDisabled"));
+		Equal(1, Pref("ratemeDisabled"));
 		Empty(Application.openedUrls);
 		var second = new GameObject();
 		var first = Make<rateMeHelper>(set: r => r.secondScreen = second);
 		Host.Step();
-		False(A(second));
+		False(IsActive(second));
 		first.goToSecondScreen();
-		Equal((true, false), (A(second), A(first)));
+		Equal((true, false), (IsActive(second), IsActive(first)));
 	}
 
 	static AudioSource Source(string name) => Make<AudioSource>(name);
@@ -244,13 +243,13 @@ public class MenuExtrasTests : GameTest
 	[Fact]
 	public void Music_slider_shows_and_saves_music_volume()
 	{
-		PP.SetFloat("Music", 0.3f);
+		PlayerPrefs.SetFloat("Music", 0.3f);
 		var v = Make<VolumeSlider>("Music slider", s => { s._audioSource = Source("Music"); Add<Slider>(s).onValueChanged.AddListener(s.OnValueChanged); });
 		Host.Step();
 		var slider = v.GetComponent<Slider>();
 		Equal((0.3f, 0.3f), (slider.value, v._audioSource.volume));
 		slider.value = 0.7f;
-		Equal((0.7f, 0.7f), (PP.GetFloat("Music"), v._audioSource.volume));
+		Equal((0.7f, 0.7f), (PlayerPrefs.GetFloat("Music"), v._audioSource.volume));
 	}
 
 	[Fact]
@@ -261,11 +260,11 @@ public class MenuExtrasTests : GameTest
 		Host.Step();
 		Equal((1f, 1f), (v.GetComponent<Slider>().value, load.GetComponent<Slider>().value));
 		v.OnValueChanged(0.4f);
-		Equal(0.4f, PP.GetFloat("Sound"));
+		Equal(0.4f, PlayerPrefs.GetFloat("Sound"));
 		var set = Make<SetSound>(set: s => { s.Sound = Source("S"); s.Music = Source("M"); });
 		Host.Step();
-		Equal((0.5f, 0.5f, 1), (set.Sound.volume, set.Music.volume, P("FirstStart")));
-		PP.SetFloat("Sound", 0.2f);
+		Equal((0.5f, 0.5f, 1), (set.Sound.volume, set.Music.volume, Pref("FirstStart")));
+		PlayerPrefs.SetFloat("Sound", 0.2f);
 		Host.Step();
 		Equal(0.2f, set.Sound.volume);
 		var plane = Make<SetSoundAirPlane>();
@@ -285,14 +284,14 @@ public class MenuExtrasTests : GameTest
 	{
 		var (music, sound) = (Mute<MuteButton>("Music"), Mute<MuteButton>("Sound"));
 		sound.OnClick();
-		Equal((false, true, 1, 0), (A(sound._audioSouceObject), A(sound._muteImage), P("SoundBool"), P("MusicBool")));
+		Equal((false, true, 1, 0), (IsActive(sound._audioSouceObject), IsActive(sound._muteImage), Pref("SoundBool"), Pref("MusicBool")));
 		music.OnClick();
-		Equal((true, true, 1), (music._audioSouce.mute, A(music._muteImage), P("MusicBool")));
+		Equal((true, true, 1), (music._audioSouce.mute, IsActive(music._muteImage), Pref("MusicBool")));
 		var (lm, ls) = (Mute<MuteLoad>("Music"), Mute<MuteLoad>("Sound"));
 		Host.Step();
-		Equal((true, true, true, false), (lm._audioSouce.mute, A(lm._muteImage), A(ls._muteImage), A(ls._audioSouceObject)));
+		Equal((true, true, true, false), (lm._audioSouce.mute, IsActive(lm._muteImage), IsActive(ls._muteImage), IsActive(ls._audioSouceObject)));
 		music.OnClick(); sound.OnClick();
-		Equal((false, 0, true, 0), (music._audioSouce.mute, P("MusicBool"), A(sound._audioSouceObject), P("SoundBool")));
+		Equal((false, 0, true, 0), (music._audioSouce.mute, Pref("MusicBool"), IsActive(sound._audioSouceObject), Pref("SoundBool")));
 	}
 
 	[Fact]
@@ -300,9 +299,9 @@ public class MenuExtrasTests : GameTest
 	{
 		var set = Make<SettingsScreen>(set: s => { s._tiltControl = Make<TiltControls>(set: t => t.enabled = false); s._joystick = new GameObject(); s._pauseScreen = Off(); });
 		set.SetTiltControl();
-		Equal((true, false, false, true), (set._tiltControl.enabled, A(set._joystick), A(set), A(set._pauseScreen)));
+		Equal((true, false, false, true), (set._tiltControl.enabled, IsActive(set._joystick), IsActive(set), IsActive(set._pauseScreen)));
 		set.SetJoystickControl();
-		Equal((false, true), (set._tiltControl.enabled, A(set._joystick)));
+		Equal((false, true), (set._tiltControl.enabled, IsActive(set._joystick)));
 	}
 
 	[Fact]
@@ -382,12 +381,12 @@ public class MenuExtrasTests : GameTest
 		var t = Make<MenuTransition>(set: m => { m.From = shop; m.To = menu; });
 		Make<BackButtonHandler>(set: b => { b.IsEnabled = true; b.DoThisWhenBackButtonPressed.AddListener(t.Go); });
 		Escape();
-		Equal((true, false), (A(menu), A(shop)));
+		Equal((true, false), (IsActive(menu), IsActive(shop)));
 		Make<Activator>(set: a => a._target = shop);
 		Host.Step();
-		True(A(shop));
+		True(IsActive(shop));
 		Make<ActiveStateToggler>(set: a => a._target = shop).ToggleActiveState();
-		False(A(shop));
+		False(IsActive(shop));
 		var h = Make<ButtonHighlight>(set: b => { b._text = Make<Text>(); b._button = Make<Button>(); });
 		Equal(h._button.colors.pressedColor, h._text.color);
 		h.enabled = false;

@@ -81,7 +81,7 @@ namespace UnityEngine
     public static class SystemInfo
     {
         static string _id;
-        public static bool supportsImageEffects { get { return false; } }
+        public static bool supportsImageEffects { get { return true; } } // as Unity on every device it runs on
         public static string deviceUniqueIdentifier
         {
             get
