@@ -18,11 +18,7 @@ namespace UnityEngine.EventSystems
 
         public Vector2 position, delta, pressPosition;
         public InputButton button = InputButton.Left;
-        public int pointerId = -1, clickCount = 1;
-        public bool dragging, eligibleForClick = true;
-        public GameObject pointerPress, pointerDrag;
-
-        public override string ToString() { return "Pointer " + pointerId + " at " + position + " (delta " + delta + ", press " + pressPosition + ")"; }
+        public bool dragging;
     }
 
     public interface IEventSystemHandler { }

@@ -17,8 +17,6 @@ namespace UnityEngine.Events
         protected void Remove(Delegate call) { listeners.RemoveAll(d => d.Equals(call)); }
         protected Delegate[] Calls() { return listeners.ToArray(); }
 
-        public void RemoveAllListeners() { listeners.Clear(); }
-
         // A copy for a cloned hierarchy: listeners on cloned objects are bound to their clones.
         internal object Remapped(Dictionary<Object, Object> map)
         {

@@ -45,8 +45,6 @@ namespace UnityEngine
             return methods[(type, name)] = found;
         }
 
-        internal static bool Has(Component c, string name) { return Find(c.GetType(), name) != null; }
-
         /// <summary>Calls a message by name, with its argument when it takes one; logs what it throws.</summary>
         internal static object Call(Component target, string name, object arg = null)
         {
@@ -341,7 +339,5 @@ namespace UnityEngine
         public static float time, deltaTime, unscaledTime, unscaledDeltaTime;
         public static float timeScale = 1f, fixedDeltaTime = 0.02f;
         public static int frameCount;
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float fixedTime { get { return time; } }
     }
 }

@@ -22,7 +22,6 @@ namespace UnityEngine
         public static void LogException(Exception exception) { Console.Out.WriteLine("Exception: " + exception); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
     }
 
     public static class Application
@@ -123,7 +122,6 @@ namespace UnityEngine
         public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
         public bool mute { get { return m_Mute; } set { m_Mute = value; } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
 
         // Playing from Play until Stop, or until a clip of known length has run out (real time).
         public bool isPlaying
@@ -176,7 +174,6 @@ namespace UnityEngine
     public abstract class StateMachineBehaviour : ScriptableObject
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
     public sealed class Light : Behaviour
@@ -267,7 +264,6 @@ namespace UnityEngine
         public string url { get; }
         public bool isDone { get { return done; } }
         public string text { get { return done ? _text : ""; } }
-        public byte[] bytes { get { return done ? _bytes : new byte[0]; } }
         public string error { get { return done ? _error : null; } }
         public float progress { get { return done ? 1f : 0f; } }
 

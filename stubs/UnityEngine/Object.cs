@@ -174,8 +174,6 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
         public T[] GetComponentsInParent<T>(bool includeInactive = false) { return go.GetComponentsInParent<T>(includeInactive); }
-
-        public void SendMessage(string method, object value = null) { Loop.SendToObject(go, method, value); }
     }
 
     public class Behaviour : Component
@@ -206,7 +204,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { Coroutines.Stop(this, c => c.name == methodName); }
         public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, c => c.stack.Contains(routine)); }
         public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, c => c == routine); }
-        public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -215,9 +212,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { Loop.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { Loop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Loop.invokes.Any(i => i.owner == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
