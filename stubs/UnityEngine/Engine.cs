@@ -72,7 +72,8 @@ namespace UnityEngine
         /// <summary>Makes objects as a scene file would: their fields are set before any Awake.</summary>
         public static void Build(Action build) { Loop.Build(build); }
 
-        public static void LoadFirstScene() { SceneManager.Load(0); }
+        /// <summary>Loads scene 0 as the player starts: no OnLevelWasLoaded for it.</summary>
+        public static void LoadFirstScene() { SceneManager.Load(0, false); }
 
         /// <summary>Runs one frame of dt seconds of real time.</summary>
         public static void Step(float dt = 1f / 60f) { Loop.Frame(dt); }
@@ -195,14 +196,15 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>Replaces every root but the kept ones and assets with the scene's objects.</summary>
-        internal static void Load(int index)
+        internal static void Load(int index, bool notify = true)
         {
             foreach (GameObject root in Loop.objects.Where(g => g.transform.parent == null && !g.keep && !g.asset).ToList())
                 Loop.DestroyNow(root);
             active = index;
             Loop.Build(buildList[index].build);
-            foreach (MonoBehaviour b in Loop.ActiveComponents().OfType<MonoBehaviour>())
-                if (b.isActiveAndEnabled) Loop.Call(b, "OnLevelWasLoaded", index);
+            if (notify)
+                foreach (MonoBehaviour b in Loop.ActiveComponents().OfType<MonoBehaviour>())
+                    if (b.isActiveAndEnabled) Loop.Call(b, "OnLevelWasLoaded", index);
         }
 
         internal static void Clear()
