@@ -14,10 +14,7 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-
         public Vector2 position, delta, pressPosition;
-        public InputButton button = InputButton.Left;
         public bool dragging;
     }
 

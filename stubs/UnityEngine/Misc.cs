@@ -48,12 +48,7 @@ namespace UnityEngine
         static Application() { Host.OnReset += () => { openedUrls.Clear(); quitRequested = false; _bundleIdentifier = null; }; }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        A = 97, D = 100, S = 115, W = 119,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Mouse0 = 323
-    }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     public static class Input
     {
@@ -93,12 +88,7 @@ namespace UnityEngine
         }
     }
 
-    [Flags]
-    public enum HideFlags
-    {
-        None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-        DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
-    }
+    public enum HideFlags { None = 0, HideAndDontSave = 61 }
 
     public class AudioClip : Object
     {

@@ -94,12 +94,12 @@ namespace UnityEngine.UI
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 
+    // Takes pointer down, up, enter and exit, so they don't reach a parent, as Unity's Selectable does.
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         [SerializeField] bool m_Interactable = true;
         [SerializeField] ColorBlock m_Colors = ColorBlock.defaultColorBlock;
         [SerializeField] Graphic m_TargetGraphic;
-        protected bool isPointerDown, isPointerInside;
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
         public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
@@ -108,10 +108,10 @@ namespace UnityEngine.UI
         // Interactable itself and under no CanvasGroup that forbids it.
         public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.AllowsInteraction(gameObject); }
 
-        public virtual void OnPointerDown(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left && IsInteractable()) isPointerDown = true; }
-        public virtual void OnPointerUp(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) isPointerDown = false; }
-        public virtual void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; }
-        public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -124,8 +124,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
-            m_OnClick.Invoke();
+            if (IsActive() && IsInteractable()) m_OnClick.Invoke();
         }
     }
 
@@ -148,8 +147,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
-            isOn = !isOn;
+            if (IsActive() && IsInteractable()) isOn = !isOn;
         }
     }
 
@@ -182,13 +180,13 @@ namespace UnityEngine.UI
         // Left to right: the pointer's x across the slider's world rect sets the value.
         void MoveTo(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable() || !(transform is RectTransform rt)) return;
+            if (!IsActive() || !IsInteractable() || !(transform is RectTransform rt)) return;
             var corners = new Vector3[4];
             rt.GetWorldCorners(corners);
             if (corners[2].x > corners[0].x) normalizedValue = Mathf.InverseLerp(corners[0].x, corners[2].x, eventData.position.x);
         }
 
-        public override void OnPointerDown(PointerEventData eventData) { base.OnPointerDown(eventData); MoveTo(eventData); }
+        public override void OnPointerDown(PointerEventData eventData) { MoveTo(eventData); }
         public virtual void OnDrag(PointerEventData eventData) { MoveTo(eventData); }
     }
 }
