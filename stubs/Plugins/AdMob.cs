@@ -17,16 +17,13 @@ public class AdmobAd
 		return instance;
 	}
 
-	public string AdUnitId { get; private set; }
 	public bool Enabled { get; private set; } = true;
 	public bool InterstitialLoaded { get; private set; }
 	public bool InterstitialShowing { get; private set; }
 	public int InterstitialsShown { get; private set; }
 	public bool BannerVisible { get; private set; }
-	public BannerAdType BannerType { get; private set; }
-	public AdLayout BannerLayout { get; private set; }
 
-	public void Init(string adUnitId) { AdUnitId = adUnitId; }
+	public void Init(string adUnitId) { }
 	public void EnableAd() { Enabled = true; }
 	public void DisableAd() { Enabled = false; }
 
@@ -65,8 +62,6 @@ public class AdmobAd
 
 	public void LoadBannerAd(BannerAdType type, AdLayout layout)
 	{
-		BannerType = type;
-		BannerLayout = layout;
 		BannerVisible = true;
 	}
 

@@ -22,7 +22,6 @@ public class AdsHandler
 	public AdType[] Networks = { AdType.AdMob, AdType.UnityAds, AdType.Chartboost };
 	/// <summary>Host setting: Unity Ads and rewarded videos fail (handleFailed / not watched) instead of finishing.</summary>
 	public bool VideoFails;
-	public int VideosWatched { get; private set; }
 
 	/// <summary>Unity Ads side: called when its ad was closed, or failed.</summary>
 	public Action onContinue;
@@ -51,7 +50,6 @@ public class AdsHandler
 	{
 		Debug.Log("AdsHandler: playing rewarded video");
 		PluginTimer.Later(() => {
-			if (!VideoFails) VideosWatched++;
 			if (onFinished != null) onFinished(!VideoFails);
 		});
 	}
