@@ -7,7 +7,7 @@ public class vg_interstitial : MonoBehaviour
 	/// <summary>The push topic the game subscribes to.</summary>
 	public static string GAndroidPushNotId = "allusers";
 	/// <summary>The house-ads server's address: env var HOUSEADS_URL, default this machine.</summary>
-	public static string houseadslink = Environment.GetEnvironmentVariable("HOUSEADS_URL") ?? "http://127.0.0.1:8080/";
+	public static string houseadslink = Environment.GetEnvironmentVariable("HOUSEADS_URL") ?? "http://127.0.0.1:8080";
 
 	public static string GBundleId { get { return Application.bundleIdentifier; } }
 
