@@ -57,11 +57,11 @@ namespace DG.Tweening
 
 		internal bool TargetGone { get { return hasTarget && target == null; } }
 
-		/// <summary>Moves the tween on by dt seconds; returns true once it has completed.</summary>
-		internal bool Advance(float dt)
+		/// <summary>Moves the tween on by dt seconds.</summary>
+		internal void Advance(float dt)
 		{
-			if (!active) return true;
-			if (TargetGone) { Stop(false); return true; }
+			if (!active) return;
+			if (TargetGone) { Stop(false); return; }
 			if (!started) { started = true; Startup(); }
 			position += dt;
 			while (duration > 0f && position >= duration && (loops < 0 || loopsDone < loops - 1)) {
@@ -72,10 +72,9 @@ namespace DG.Tweening
 			}
 			bool end = position >= duration && loops >= 0;
 			Apply(end || duration <= 0f ? 1f : position / duration);
-			if (!active) return true;
+			if (!active) return;
 			if (onUpdate != null) onUpdate();
 			if (end) Complete();
-			return end;
 		}
 
 		void Complete()
