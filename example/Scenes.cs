@@ -104,8 +104,12 @@ static class Scenes
 
     static void Loader()
     {
-        // The push listener keeps its object across scenes, and the analytics tracker with it.
+        // The push listener keeps its object across scenes, and the analytics tracker with it; the
+        // big house ad keeps its object too, so it is made once, here.
         Add<NativeGCMListener>("Services").gameObject.AddComponent<GoogleAnalyticsV3>();
+        var houseAd = Add<helper>("BigHouseAd");
+        houseAd.vgha = Obj("HouseAd", houseAd, false);
+        houseAd.vgha.AddComponent<vg_interstitial>();
         Add<LoadMenu>("Loader").gameObject.AddComponent<ExecutionCounter>();
     }
 
@@ -284,10 +288,6 @@ static class Scenes
         var achievements = Add<Achievements>("AchievementManager");
         achievements.proBools = new bool[3];
         for (int i = 0; i < 20; i++) achievements.achievements.Add(new AchievementNames { name = "A" + i, reward = 1000 });
-
-        var houseAd = Add<helper>("BigHouseAd");
-        houseAd.vgha = Obj("HouseAd", houseAd, false);
-        houseAd.vgha.AddComponent<vg_interstitial>();
 
         Rateme();
     }

@@ -20,6 +20,7 @@ private Vector2 delta;
 		void Start ()
 		{
 			_maxDisplacement = Screen.height * _maxDisplacementFactor;
+			_initialRot = transform.localRotation;
 		}
 
 		void OnValidate ()
@@ -32,6 +33,9 @@ private Vector2 delta;
 		void Update ()
 		{
 			transform.position = Target.position;
+			if (!isDragging) {
+				transform.localRotation = Quaternion.RotateTowards (transform.localRotation, _initialRot, _turnSpeed * Time.deltaTime);
+			}
 		}
 		
 		public void OnBeginDrag (BaseEventData evt)
@@ -52,6 +56,8 @@ private Vector2 delta;
 			
 			delta.x = Mathf.Lerp (-_maxAngle, _maxAngle, delta.x);
 			delta.y = Mathf.Lerp (-_maxAngle, _maxAngle, delta.y);
+
+			transform.localRotation = _initialRot * Quaternion.Euler (-delta.y, delta.x, 0);
 		}
 
 		public void OnEndDrag (BaseEventData evt)
@@ -61,5 +67,6 @@ private Vector2 delta;
 		}
 
 		public void OnDrag(PointerEventData eventData){
+			OnDrag ((BaseEventData)eventData);
 		}
 	}

@@ -27,7 +27,7 @@ public class VideoAdRewardButton : MonoBehaviour, IPointerClickHandler
             totalMoney += gameManager.CurrentMissionInfo._objective3Prize;
         }
 
-        if(totalMoney == 0) { gameObject.SetActive(false); }
+        if(totalMoney == 0) { gameObject.SetActive(false); return; }
 
         VideoAdHandler.instance.ShowAdvertisement(() =>
         {

@@ -32,7 +32,8 @@ public class AircraftTests : GameTest
 	static void MouseAt(float x) => Input.mousePosition = Vec3(x, 100);
 	static float Roll(Component c) => c.transform.localEulerAngles.z;
 	static void Rot(Component c, float x, float y, float z) => Assert.InRange(Quaternion.Angle(c.transform.localRotation, Quaternion.Euler(x, y, z)), 0, 0.5f);
-	static void On(EventTrigger e, EventTriggerType t, UnityAction a) { var x = new EventTrigger.Entry { eventID = t }; x.callback.AddListener(d => a()); e.triggers.Add(x); }
+	static void On(EventTrigger e, EventTriggerType t, UnityAction<BaseEventData> a) { var x = new EventTrigger.Entry { eventID = t }; x.callback.AddListener(a); e.triggers.Add(x); }
+	static void On(EventTrigger e, EventTriggerType t, UnityAction a) => On(e, t, d => a());
 
 	[Fact]
 	public void Flight_helpers()
@@ -274,6 +275,23 @@ public class AircraftTests : GameTest
 		Assert.True(!ck._exteriorCamera.activeSelf && !ck._cockpits[1].activeSelf && ck._cockpits[0].activeSelf);
 		pl.position = Vector3.one; Host.Step();
 		Assert.Equal(pl.position, oc.transform.position);
+	}
+
+	[Fact]
+	public void Orbit_camera_turns_about_its_target_while_dragged_and_goes_back()
+	{
+		var pl = new GameObject().transform;
+		var oc = Make<OrbitCamera>(set: o => { o.Target = pl; o.transform.rotation = Quaternion.Euler(0, 30, 0); });
+		var p = Add<EventTrigger>(oc, e => { On(e, EventTriggerType.BeginDrag, oc.OnBeginDrag); On(e, EventTriggerType.EndDrag, oc.OnEndDrag); }).gameObject; // the drag comes through IDragHandler
+		Host.Step();
+		Host.PointerDown(p, Vec3(370, 0)); Host.Drag(p, Vec3(100, 0)); Run(0.5f);
+		Rot(oc, 0, 119.5f, 0);
+		pl.position = Vector3.one; Host.Step();
+		Assert.Equal(pl.position, oc.transform.position);
+		Host.PointerUp(p, default); Run(0.1f); // 6 frames at 360°/s
+		Rot(oc, 0, 83.5f, 0);
+		Run(0.2f);
+		Rot(oc, 0, 30, 0);
 	}
 
 	[Fact]

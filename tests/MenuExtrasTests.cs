@@ -91,11 +91,14 @@ public class MenuExtrasTests : GameTest
 		var gm = MakeGameManager();
 		var info = gm.CurrentMissionInfo;
 		(info._objective1Prize, info._objective2Prize, info._objective3Prize) = (100, 200, 300);
-		gm.GetProgress().UnlockStar(0, 0); gm.GetProgress().UnlockStar(0, 2);
 		Make<VideoAdHandler>();
 		var screen = Off().AddComponent<MissionInfoScreen>();
 		screen._totalPrize = Make<Text>();
 		var b = Make<VideoAdRewardButton>(set: v => v.missionInfoScreen = screen);
+		Host.Click(b.gameObject); Run(2f); // nothing won: the button hides and shows no video
+		Equal(("", false), (screen._totalPrize.text, IsActive(b)));
+		gm.GetProgress().UnlockStar(0, 0); gm.GetProgress().UnlockStar(0, 2);
+		b.gameObject.SetActive(true);
 		Host.Click(b.gameObject); Run(2f);
 		Equal((80, "480", false), (gm.GetComponent<Gold>().Amount, screen._totalPrize.text, IsActive(b)));
 	}
