@@ -94,6 +94,14 @@ static class Scenes
         r.TimeTables.Add(new RatemeTimeTable { Name = "Menu", ShowAfterCount = 3 });
     }
 
+    // The achievement manager: in the game it watches the flight; in the menu it takes purchases.
+    static void AchievementManager()
+    {
+        var achievements = Add<Achievements>("AchievementManager");
+        achievements.proBools = new bool[3];
+        for (int i = 0; i < 20; i++) achievements.achievements.Add(new AchievementNames { name = "A" + i, reward = 1000 });
+    }
+
     static void Splash()
     {
         var init = Add<Initialization>("Splash");
@@ -192,6 +200,7 @@ static class Scenes
         Btn("NextPlane", h, h.NextPlane);
         Btn("PreviousPlane", h, h.PreviousPlane);
 
+        AchievementManager();
         Rateme();
     }
 
@@ -285,10 +294,7 @@ static class Scenes
         tutorial.OnTutorialStarted.AddListener(hud.TutorialStarted);
         tutorial.OnTutorialCompleted.AddListener(hud.TutorialCompleted);
 
-        var achievements = Add<Achievements>("AchievementManager");
-        achievements.proBools = new bool[3];
-        for (int i = 0; i < 20; i++) achievements.achievements.Add(new AchievementNames { name = "A" + i, reward = 1000 });
-
+        AchievementManager();
         Rateme();
     }
 }

@@ -68,6 +68,10 @@ public class Achievements : MonoBehaviour
 		gameProgress = GameObject.Find("GameManager").GetComponent<GameProgress>();
 		Compare();
 		aircraft = GameObject.Find("Airplane");
+		if (aircraft == null)
+		{
+			return;
+		}
 		_Aircraft = aircraft.GetComponent<GAircraft>();
 		rb = aircraft.GetComponent<Rigidbody>();
 		starAmount = levelAmount * 3;
@@ -76,7 +80,7 @@ public class Achievements : MonoBehaviour
 
 	private void Compare()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < achievements.Count; i++)
 		{
 			achievements[i].achievementState = PlayerPrefs.GetInt("Achievement" + achievements[i].name);
 		}
@@ -99,7 +103,7 @@ public class Achievements : MonoBehaviour
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				score += PlayerPrefs.GetInt("MissionID" + i);
+				score += PlayerPrefs.GetInt("MissionID" + (i + 1));
 			}
 			if (score == 10)
 			{
@@ -111,7 +115,7 @@ public class Achievements : MonoBehaviour
 			{
 				for (int k = 0; k < 10; k++)
 				{
-					score += PlayerPrefs.GetInt("MissionID" + (k + j * 10));
+					score += PlayerPrefs.GetInt("MissionID" + (k + j * 10 + 1));
 				}
 				if (score == 10)
 				{
@@ -127,9 +131,9 @@ public class Achievements : MonoBehaviour
 			{
 				for (int m = 0; m < 10; m++)
 				{
-					score += gameProgress.IsStarUnlocked(m + l * 10, 0) ? 1 : 0;
-					score += gameProgress.IsStarUnlocked(m + l * 10, 1) ? 1 : 0;
-					score += gameProgress.IsStarUnlocked(m + l * 10, 2) ? 1 : 0;
+					score += gameProgress.IsStarUnlocked(m + l * 10 + 1, 0) ? 1 : 0;
+					score += gameProgress.IsStarUnlocked(m + l * 10 + 1, 1) ? 1 : 0;
+					score += gameProgress.IsStarUnlocked(m + l * 10 + 1, 2) ? 1 : 0;
 				}
 				if (score == 30)
 				{
@@ -143,7 +147,7 @@ public class Achievements : MonoBehaviour
 		{
 			for (int n = 0; n < 50; n++)
 			{
-				score += PlayerPrefs.GetInt("MissionID" + n);
+				score += PlayerPrefs.GetInt("MissionID" + (n + 1));
 			}
 			if (score == 50)
 			{
@@ -158,9 +162,9 @@ public class Achievements : MonoBehaviour
 		}
 		for (int num = 0; num < 50; num++)
 		{
-			score += gameProgress.IsStarUnlocked(num, 0) ? 1 : 0;
-			score += gameProgress.IsStarUnlocked(num, 1) ? 1 : 0;
-			score += gameProgress.IsStarUnlocked(num, 2) ? 1 : 0;
+			score += gameProgress.IsStarUnlocked(num + 1, 0) ? 1 : 0;
+			score += gameProgress.IsStarUnlocked(num + 1, 1) ? 1 : 0;
+			score += gameProgress.IsStarUnlocked(num + 1, 2) ? 1 : 0;
 		}
 		if (score == 150)
 		{

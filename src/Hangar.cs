@@ -62,6 +62,7 @@ public class Hangar : MonoBehaviour
 				_buyButton.SetActive(false);
 				AnalyticEvents.BoughtPlane(_planeNames[plane]);
 			}
+			FindObjectOfType<Achievements> ().OnBuyAircraft ();
 
 		} else {
 			_shop.SetActive (true);

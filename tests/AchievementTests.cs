@@ -58,16 +58,16 @@ public class AchievementTests : GameTest
 	public void Missions_stars_and_aircraft_need_a_whole_plane_or_all()
 	{
 		Scene();
-		for (int m = 20; m < 29; m++) PlayerPrefs.SetInt("MissionID" + m, 1);
-		for (int s = 30; s < 59; s++) progress.UnlockStar(s / 3, s % 3);
+		for (int m = 21; m < 30; m++) PlayerPrefs.SetInt("MissionID" + m, 1); // plane 2: ids 21..30
+		for (int s = 33; s < 62; s++) progress.UnlockStar(s / 3, s % 3); // plane 1: ids 11..20
 		ach.OnLevelComplete();
 		Equal(new[] { 1, 1, 0, 0, 0, 0 }, States(0, 1, 2, 3, 4, 5));
-		PlayerPrefs.SetInt("MissionID29", 1);
-		progress.UnlockStar(19, 2);
+		PlayerPrefs.SetInt("MissionID30", 1);
+		progress.UnlockStar(20, 2);
 		ach.OnLevelComplete();
 		Equal(new[] { 1, 1, 0, 0 }, States(2, 3, 4, 5));
-		for (int m = 0; m < 50; m++) PlayerPrefs.SetInt("MissionID" + m, 1);
-		for (int s = 0; s < 150; s++) progress.UnlockStar(s / 3, s % 3);
+		for (int m = 1; m <= 50; m++) PlayerPrefs.SetInt("MissionID" + m, 1);
+		for (int s = 3; s < 153; s++) progress.UnlockStar(s / 3, s % 3);
 		ach.OnLevelComplete();
 		Equal(new[] { 1, 1 }, States(4, 5));
 		ach.OnBuyAircraft();
@@ -102,7 +102,9 @@ public class AchievementTests : GameTest
 	{
 		PlayerPrefs.SetInt("AchievementA0", 2);
 		PlayerPrefs.SetInt("AchievementA19", 2);
+		PlayerPrefs.SetInt("AchievementA12", 1); // earned on an earlier run, not claimed
 		Scene();
+		Fly(Vector3.up * 50, Vector3.right * 121);
 		ach.cargo = new GameObject("Cargo");
 		ach.OnDrop();
 		ach.cargo.transform.position = Vector3.forward * 999;

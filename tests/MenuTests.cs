@@ -85,6 +85,7 @@ public class MenuTests : GameTest
 				h._gameProgress = gm.GetProgress(); h._gold = h._gameProgress._gold; h._missionButtonsArea = area;
 				Fill(h);
 			}, parent: c);
+			Make<Achievements>(set: a => { for (int i = 0; i < 20; i++) a.achievements.Add(new AchievementNames { name = "A" + i }); });
 		});
 		Run(0.1f);
 	}
@@ -375,9 +376,11 @@ public class MenuTests : GameTest
 		h.UnlockPlane(); // no gold
 		Assert.True(h._shop.activeSelf && h._notEnoughGold.activeSelf);
 		Assert.False(h._gameProgress.IsPlaneUnlocked(1));
+		Assert.Equal(0, PlayerPrefs.GetInt("AchievementA6"));
 		gold.Add(2000);
 		h.UnlockPlane();
 		Assert.True(PlayerPrefsHelper.IsPlaneUnlocked(1));
+		Assert.Equal(1, PlayerPrefs.GetInt("AchievementA6"));
 		Assert.Equal(500, gold.Amount);
 		Assert.False(h._buyButton.activeSelf);
 

@@ -143,7 +143,7 @@ public class MissionTests : GameTest
 	[Fact]
 	public void Won_mission_is_recorded_for_the_plane_missions_achievement()
 	{
-		for (int i = 0; i < 10; i++) if (i != 3) PlayerPrefs.SetInt("MissionID" + i, 1);
+		for (int i = 1; i <= 10; i++) if (i != 3) PlayerPrefs.SetInt("MissionID" + i, 1);
 		var wp = Point<MissionWaypoint>(100);
 		Setup(3, m => Way(m, wp));
 		Run(0.1f);
