@@ -113,8 +113,9 @@ static class Scenes
     static void Loader()
     {
         // The push listener keeps its object across scenes, and the analytics tracker with it; the
-        // big house ad keeps its object too, so it is made once, here.
+        // rewarded videos' handler and the big house ad keep theirs too, so they are made once, here.
         Add<NativeGCMListener>("Services").gameObject.AddComponent<GoogleAnalyticsV3>();
+        Add<VideoAdHandler>("VideoAds");
         var houseAd = Add<helper>("BigHouseAd");
         houseAd.vgha = Obj("HouseAd", houseAd, false);
         houseAd.vgha.AddComponent<vg_interstitial>();
@@ -199,6 +200,11 @@ static class Scenes
         h._missionButtonsArea = area;
         Btn("NextPlane", h, h.NextPlane);
         Btn("PreviousPlane", h, h.PreviousPlane);
+
+        var like = Btn<Facebook>("Like", null, f => f.Like);
+        like.isRewarded = true;
+        like.moneyText = Txt("Like reward", like);
+        Set(Btn<RewardedVideoButton>("FreeGold", null, b => b.OnClick), "_reward", 500);
 
         AchievementManager();
         Rateme();

@@ -17,6 +17,7 @@ public class Facebook : MonoBehaviour
 	{
 		if (isRewarded)
 		{
+			gold = Object.FindObjectOfType<Gold>();
 			if (Object.FindObjectOfType<GameManager>().GetProgress().GetSocialMediaLike())
 			{
 				base.gameObject.SetActive(false);

@@ -118,6 +118,8 @@ public class Hangar : MonoBehaviour
 			return;
 		}
 		_gameman = FindObjectOfType<GameManager> ();
+		_gameProgress = _gameman.GetProgress ();
+		_gold = FindObjectOfType<Gold> ();
 		ActivatePlane ();
 		_initOK = true;
 	}

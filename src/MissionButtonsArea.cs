@@ -16,6 +16,7 @@ public class MissionButtonsArea : MonoBehaviour
 
     public void UpdateButtons()
     {
+        _missionInfoManager = FindObjectOfType<MissionInfoManager>();
         if (_gameManager.CurrentPlane == 5 && goldenVehicleExists) { //Updates the menu to show the golden area
             transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(18700f, 304f);
             goldenLevels.SetActive(true);

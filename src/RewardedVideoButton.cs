@@ -30,6 +30,7 @@ public class RewardedVideoButton : MonoBehaviour
         InvokeRepeating("ReEnableClaimed", 600f, 600f);
         ReEnableClaimed();
         _videoAdHandler = Singleton<VideoAdHandler>.instance;
+        _gold = FindObjectOfType<Gold>();
     }
     
     

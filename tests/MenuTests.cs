@@ -402,6 +402,27 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { false, true, false }, sel._planes.Select(x => x.activeSelf));
 	}
 
+	static void Tap(string name) => Host.Click(GameObject.Find(name));
+
+	[Fact]
+	public void After_a_return_to_the_menu_gold_buys_and_missions_are_the_kept_ones()
+	{
+		PlayerPrefsHelper.SaveGold(5000);
+		Scenes.AddAll();
+		Host.LoadFirstScene();
+		Run(5f);
+		Tap("Mission1"); Tap("Play"); Run(4f);
+		Tap("Pause"); Tap("Hangar"); Run(8f);
+		Assert.Equal("Menu", Scene());
+		Tap("NextPlane"); Tap("Buy"); Tap("PreviousPlane"); Tap("NextPlane");
+		Tap("Like"); Tap("FreeGold"); Run(1f);
+		Assert.True(GameObject.Find("GameManager").GetComponent<GameProgress>().IsPlaneUnlocked(1) && !GameObject.Find("Buy"));
+		Assert.Equal((5500, "5,500"), (PlayerPrefsHelper.GetGold(), GameObject.Find("Gold").GetComponent<Text>().text));
+		Assert.Equal(1, PlayerPrefs.GetInt("AchievementA6"));
+		Tap("Mission1"); Tap("Play"); Run(8f);
+		Assert.Equal(2, GoogleAnalyticsV3.Hits.Count(h => h == "Mission/Started//-1"));
+	}
+
 	[Fact]
 	public void MissionList_fills_the_planes_buttons_and_the_info_screen()
 	{
