@@ -213,7 +213,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void LoadingScreen_without_ads_loads_by_index_and_LoadFake_waits_for_the_ad()
+	public void LoadingScreen_without_ads_loads_by_index_and_LoadFake_waits_for_the_ad_if_any()
 	{
 		PlayerPrefsHelper.DisableAds();
 		var ls = Boot(l => Add<ShowAdWhenLoaded>(l));
@@ -236,6 +236,13 @@ public class MenuTests : GameTest
 		Assert.True(ls.OverLay.activeSelf);
 		Run(1f);
 		Assert.False(ls.OverLay.activeSelf);
+
+		Host.Reset();
+		var bare = Boot();
+		bare.LoadFake(() => calls++);
+		Run(1.1f);
+		Assert.Equal(2, calls);
+		Assert.False(bare.OverLay.activeSelf);
 	}
 
 	[Fact]

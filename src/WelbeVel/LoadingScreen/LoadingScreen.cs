@@ -186,7 +186,8 @@ namespace WelbeVel.LoadingScreen
 
         /// <summary>
         /// Shows the overlay without loading a scene and waits for the ad's next close or fail. cb
-        /// is added to both events, so it runs on either outcome.
+        /// is added to both events, so it runs on either outcome. Without an ad, cb runs at once and
+        /// the overlay closes as after an ad.
         /// </summary>
         public void LoadFake(Action cb)
         {
@@ -199,6 +200,14 @@ namespace WelbeVel.LoadingScreen
                 {
                     ad.OnCloseCallBack += cb;
                     ad.OnFailCallBack += cb;
+                }
+            }
+            else
+            {
+                Invoke("SafetyClose", 1f);
+                if (cb != null)
+                {
+                    cb();
                 }
             }
             isFakeLoading = true;
