@@ -55,7 +55,7 @@ public class BaseAnimation: MonoBehaviour
 
         while (_isAnimating)
         {
-            counter += Time.deltaTime;
+            counter += Mathf.Max(Time.deltaTime, _animateUpdateTime);
             _progress = counter / _animatationTime;
             
             if (counter >= _animatationTime)
@@ -106,10 +106,12 @@ public class BaseAnimation: MonoBehaviour
     {
         if (_animationCoroutine != null)
             StopCoroutine(_animationCoroutine);
+        _isAnimating = false;
     }
 
     public virtual void RestartAnimation()
     {
+        StopAnimation();
         onRestart();
         ResetAnimation();
         StartAnimation(_animatationTime, _animateUpdateTime);

@@ -244,6 +244,15 @@ public class AircraftTests : GameTest
 		Assert.Equal(0, lg.Progress);
 		Run(4.5f);
 		Assert.Equal(10, Roll(tu), 0);
+		var ba = Make<BaseAnimation>(); int done = 0; ba.OnCompleted.AddListener(() => done++);
+		ba.StartAnimation(1f, 0.25f);
+		Run(1.2f);
+		Assert.Equal(1, done);
+		ba.StartAnimation(1f); Run(0.5f); ba.RestartAnimation();
+		Run(0.6f);
+		Assert.Equal(1, done);
+		Run(0.5f);
+		Assert.Equal(2, done);
 	}
 
 	[Fact]
