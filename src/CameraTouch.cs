@@ -38,6 +38,7 @@ using UnityEngine.EventSystems;
          float dt = Vector3.Dot(CamTarget.transform.rotation*Vector3.up, targetRot* Vector3.up);
          vert = dt > _maxDisplacementFactor ?vert : 0;
          CamTarget.transform.rotation *= Quaternion.Inverse(Quaternion.Euler(vert, -delta.x, 0));
+         delta = Vector2.zero;
      
          
  

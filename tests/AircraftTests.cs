@@ -320,7 +320,7 @@ public class AircraftTests : GameTest
 		MouseAt(370); Host.Drag(p, Input.mousePosition);
 		Rot(oc, 0, 89.5f, 0);
 		Run(0.1f);
-		Assert.InRange(ac.transform.eulerAngles.y, 15, 35);
+		Assert.Equal(4.5f, ac.transform.eulerAngles.y, 2);
 		Assert.InRange(tgt.eulerAngles.y, 20, 30);
 		Host.PointerUp(p, default);
 		var y = ac.transform.rotation;
@@ -330,7 +330,7 @@ public class AircraftTests : GameTest
 		Run(0.5f);
 		Assert.False(ac.enabled); Rot(oc, 0, 0, 0);
 		Host.PointerDown(p, default); Run(0.7f);
-		Assert.False(ac.enabled);
+		Assert.False(ac.enabled); Assert.Equal(y, ac.transform.rotation);
 		Host.PointerUp(p, default); Run(1.1f);
 		Assert.True(ac.enabled);
 	}
