@@ -27,6 +27,7 @@ public class PopupActivator : MonoBehaviour
         {
             gameManager.Victories = 0;
             _rateUsScreen.SetActive(true);
+            _poupShown = true;
             return;
         }
 

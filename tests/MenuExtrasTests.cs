@@ -166,6 +166,9 @@ public class MenuExtrasTests : GameTest
 		Equal((false, false), Popups());
 		gm.Victories = 3;
 		Equal((true, false), Popups());
+		Fresh(3);
+		gm.Victories = 3;
+		Equal((true, false), Popups());
 		Set<VideoPopup>(null, "_once", false);
 		var (a, b) = (Off(), Off());
 		foreach (var g in new[] { a, b }) Make<VideoPopup>(set: v => v._videoPopup = g);
