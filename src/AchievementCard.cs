@@ -35,7 +35,7 @@ public class AchievementCard : MonoBehaviour
     private void OnClick()
     {
         Debug.Log("werkt==============================================");
-        Gold.Add(1000);
+        Gold.Add(AchievementMenuItem._info._money);
         _button.interactable = false;
         _button.GetComponentInChildren<Text>().text = "Claimed";
         _button.GetComponentInChildren<Text>().fontSize = 45;

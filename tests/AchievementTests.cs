@@ -38,18 +38,19 @@ public class AchievementTests : GameTest
 	static Text Label(AchievementMenuItem i) => i._claimButton.GetComponentInChildren<Text>();
 
 	[Fact]
-	public void First_win_is_claimable_and_its_card_pays_1000_once()
+	public void First_win_is_claimable_and_its_card_pays_its_reward_once()
 	{
 		Scene();
 		ach.OnLevelComplete();
 		Equal(1, State(0));
 		Contains("Achievement/Finished//-1", GoogleAnalyticsV3.Hits);
 		var item = Item("A0", Make<AchievementTrigger>());
+		item._info._money = 1500;
 		Run(0.1f);
 		True(item._claimButton.interactable);
 		Host.Click(item._claimButton.gameObject);
 		Host.Click(item._claimButton.gameObject);
-		Equal(1000, progress._gold.Amount);
+		Equal(1500, progress._gold.Amount);
 		Equal("Claimed", Label(item).text);
 		Equal(2, State(0));
 	}
