@@ -11,6 +11,7 @@ public class VaporGenerator : MonoBehaviour
     void Start()
     {
         rb = GetComponent<Rigidbody>();
+        material = trailMat.color;
     }
 
     // Update is called once per frame

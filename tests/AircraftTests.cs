@@ -111,14 +111,14 @@ public class AircraftTests : GameTest
 	{
 		var p = Add<PropellorAnimation>(Visual(), x => { x.rightPropellors = new[] { Kid("R", x).gameObject }; x.leftPropellors = new[] { Kid("L", x).gameObject }; });
 		var r = Make<Rudder>(set: x => { x.rudderExample = Kid("E", x); x.leftFrontRudder = Kid("LF", x); x.rightFrontRudder = Kid("RF", x); x.leftBackRudder = Kid("LB", x); x.rightBackRudder = Kid("RB", x); });
-		var mat = new Material((Shader)null);
+		var mat = new Material((Shader)null) { color = new Color(1, 0, 0) };
 		Add<VaporGenerator>(g, v => v.trailMat = mat);
 		rb.isKinematic = true; rb.velocity = Vec3(0, 0, 200);
 		r.rudderExample.localEulerAngles = Vec3(0, -20);
 		Host.Step();
 		Assert.Equal(1000f / 60, Roll(p.rightPropellors[0].transform), 2);
 		Rot(r.leftFrontRudder, 0, 20, 0); Rot(r.leftBackRudder, 0, -20, 0);
-		Assert.Equal(0.5f, mat.color.a, 3);
+		Assert.Equal(0.5f, mat.color.a, 3); Assert.Equal((1f, 0f), (mat.color.r, mat.color.g));
 		r.rudderExample.localEulerAngles = Vec3(0, 20); rb.velocity *= 2;
 		Host.Step();
 		Rot(r.rightFrontRudder, 0, -20, 0); Rot(r.rightBackRudder, 0, 20, 0);
