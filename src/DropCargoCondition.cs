@@ -32,8 +32,6 @@ public class DropCargoCondition : MissionCondition
 		{
 			index++;
 
-			trigger.CargoReceived += OnCargoReceived;
-
 			if (Parent != null && this.Type == ConditionType.WIN)
 				Parent.AddLandMark("DropOff" + _conditionID + "_"+ index, trigger.transform.position, MissionType.Drop);
 		}
@@ -41,7 +39,10 @@ public class DropCargoCondition : MissionCondition
 
 	private void OnEnable()
 	{
-
+		foreach (CargoTrigger trigger in _triggers)
+		{
+			trigger.CargoReceived += OnCargoReceived;
+		}
 	}
 
 	/// <summary>

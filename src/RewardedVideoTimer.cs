@@ -32,7 +32,7 @@ public class RewardedVideoTimer : MonoBehaviour
         _lastCurrentHour = GetLastHour();
         var currentTimeHour = System.DateTime.UtcNow.Hour;
 
-        if (currentTimeHour > _lastCurrentHour)
+        if (currentTimeHour != _lastCurrentHour)
         {
             ReEnableClaimed();
         }

@@ -11,6 +11,7 @@ public class WaterIndicator : MonoBehaviour
 
 	void Start ()
 	{
+		_chargesLeft = _charges;
 		_indicatorGO.SetActive (true);
 		UpdateLabel ();
 	}
