@@ -88,7 +88,7 @@ public class Achievements : MonoBehaviour
 
 	public void OnLevelComplete()
 	{
-		Debug.Log((object)"Achievements.OnLevelComplete()");
+		Debug.Log("Achievements.OnLevelComplete()");
 		if (achievements[0].achievementState == 0)
 		{
 			achievements[0].achievementState = 1;
@@ -176,7 +176,7 @@ public class Achievements : MonoBehaviour
 
 	public void OnBuyAircraft()
 	{
-		Debug.Log((object)"Achievements.OnBuyAircraft()");
+		Debug.Log("Achievements.OnBuyAircraft()");
 		if (achievements[6].achievementState == 0)
 		{
 			achievements[6].achievementState = 1;
@@ -259,7 +259,7 @@ public class Achievements : MonoBehaviour
 			achievements[14].achievementState = 1;
 			SetAchievementCompleted(14);
 		}
-		if (achievements[17].achievementState == 0 && rb.velocity.y <= 0f - diveSpeed)
+		if (achievements[17].achievementState == 0 && rb.velocity.y <= -diveSpeed)
 		{
 			achievements[17].achievementState = 1;
 			SetAchievementCompleted(17);
@@ -274,7 +274,7 @@ public class Achievements : MonoBehaviour
 	public void OnDrop()
 	{
 		dropPos = cargo.transform.position;
-		Debug.Log((object)("Achievements.OnDrop()" + dropPos));
+		Debug.Log("Achievements.OnDrop()" + dropPos);
 	}
 
 	public void OnHitTarget()
@@ -286,17 +286,17 @@ public class Achievements : MonoBehaviour
 				achievements[16].achievementState = 1;
 				SetAchievementCompleted(16);
 			}
-			Debug.Log((object)("Achievements.OnHitTarget()" + Vector3.Distance(dropPos, cargo.transform.position)));
+			Debug.Log("Achievements.OnHitTarget()" + Vector3.Distance(dropPos, cargo.transform.position));
 		}
 		catch (System.Exception ex)
 		{
-			Debug.LogError((object)ex.ToString());
+			Debug.LogError(ex.ToString());
 		}
 	}
 
 	public void OnDeath()
 	{
-		Debug.Log((object)"Achievements.OnDeath()");
+		Debug.Log("Achievements.OnDeath()");
 		if (achievements[19].achievementState == 0)
 		{
 			achievements[19].achievementState = 1;
@@ -306,7 +306,7 @@ public class Achievements : MonoBehaviour
 
 	private void SetAchievementCompleted(int achievementnr)
 	{
-		Debug.Log((object)"Achievements.SetAchievementCompleted()");
+		Debug.Log("Achievements.SetAchievementCompleted()");
 		for (int i = 0; i < 20; i++)
 		{
 			if (PlayerPrefs.GetInt("Achievement" + achievements[i].name) != 2 && i == achievementnr)

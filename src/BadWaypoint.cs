@@ -4,7 +4,7 @@ public class BadWaypoint : MonoBehaviour
 {
 	public void OnTriggerEnter(Collider other)
 	{
-		if ((bool)base.transform.parent.GetComponent<BadWaypoints>())
+		if (base.transform.parent.GetComponent<BadWaypoints>())
 		{
 			base.transform.parent.GetComponent<BadWaypoints>().OnTriggerEnter(other);
 		}

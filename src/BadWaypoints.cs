@@ -12,7 +12,7 @@ public class BadWaypoints : MonoBehaviour
 
 	protected virtual void OnTriggerEnterPolymorphic(Collider other)
 	{
-		if ((bool)other.GetComponentInParent<Aircraft>())
+		if (other.GetComponentInParent<Aircraft>())
 		{
 			this.WaypointReached();
 			GameObject.Find("NotificationWaypoint").GetComponent<AudioSource>().Play();

@@ -20,7 +20,7 @@ public class COM : MonoBehaviour
 			{
 				GetComponent<Rigidbody>().centerOfMass = com;
 			}
-			Debug.Log((object)GetComponent<Rigidbody>().centerOfMass);
+			Debug.Log(GetComponent<Rigidbody>().centerOfMass);
 			bol = false;
 		}
 	}

@@ -110,7 +110,7 @@ public class CameraFilterPack_AAA_SuperComputer : MonoBehaviour {
 			
 			
 			// The source size is sent every frame so the effect follows resolution changes.
-			material.SetVector("_ScreenResolution", new Vector4((float)sourceTexture.width, (float)sourceTexture.height,0.0f,0.0f));
+			material.SetVector("_ScreenResolution", new Vector4(sourceTexture.width, sourceTexture.height,0.0f,0.0f));
 			Graphics.Blit(sourceTexture, destTexture, material);
 		}
 		else

@@ -12,6 +12,6 @@ public class PoliceLight : MonoBehaviour
 	public void Switch()
 	{
 		base.gameObject.SetActive(!base.gameObject.activeSelf);
-		Debug.Log((object)"kut");
+		Debug.Log("kut");
 	}
 }
