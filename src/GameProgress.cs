@@ -91,7 +91,7 @@ public class GameProgress : MonoBehaviour
 		{
 			return;
 		}
-		_stars = new bool[153];
+		_stars = new bool[_missions * _starsPerMission];
 		_gold.Add(PlayerPrefsHelper.GetGold());
 		_gold.AmountChanged += OnGoldChange;
 		_isPlaneUnlocked[0] = true;
@@ -116,17 +116,17 @@ public class GameProgress : MonoBehaviour
 
 	private int GetStarIndex(int missionID, int starID)
 	{
-		return missionID * 3 + starID;
+		return missionID * _starsPerMission + starID;
 	}
 
 	private int GetMissionID(int index)
 	{
-		return index / 3;
+		return index / _starsPerMission;
 	}
 
 	private int GetStarID(int index)
 	{
-		return index % 3;
+		return index % _starsPerMission;
 	}
 
 	private void Start()

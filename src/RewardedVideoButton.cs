@@ -63,7 +63,7 @@ public class RewardedVideoButton : MonoBehaviour
         long lastDate;
         long.TryParse(PlayerPrefs.GetString("freeCoinsDate",string.Empty), out lastDate);
 
-        if (lastDate + 864000000000 < System.DateTime.Now.ToFileTime())
+        if (lastDate + System.TimeSpan.TicksPerDay < System.DateTime.Now.ToFileTime())
             gameObject.SetActive(true);
         else
             gameObject.SetActive(false);
