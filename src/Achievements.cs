@@ -186,10 +186,9 @@ public class Achievements : MonoBehaviour
 		{
 			return;
 		}
-		bool[] isPlaneUnlocked = gameProgress._isPlaneUnlocked;
-		foreach (bool flag in isPlaneUnlocked)
+		foreach (bool unlocked in gameProgress._isPlaneUnlocked)
 		{
-			if (flag)
+			if (unlocked)
 			{
 				score++;
 			}
