@@ -101,9 +101,9 @@ public class Achievements : MonoBehaviour
 		}
 		if (achievements[2].achievementState == 0)
 		{
-			for (int i = 0; i < 10; i++)
+			for (int mission = 0; mission < 10; mission++)
 			{
-				score += PlayerPrefs.GetInt("MissionID" + (i + 1));
+				score += PlayerPrefs.GetInt("MissionID" + (mission + 1));
 			}
 			if (score == 10)
 			{
@@ -111,11 +111,11 @@ public class Achievements : MonoBehaviour
 				SetAchievementCompleted(2);
 			}
 			score = 0;
-			for (int j = 0; j < 5; j++)
+			for (int plane = 0; plane < 5; plane++)
 			{
-				for (int k = 0; k < 10; k++)
+				for (int mission = 0; mission < 10; mission++)
 				{
-					score += PlayerPrefs.GetInt("MissionID" + (k + j * 10 + 1));
+					score += PlayerPrefs.GetInt("MissionID" + (mission + plane * 10 + 1));
 				}
 				if (score == 10)
 				{
@@ -127,13 +127,13 @@ public class Achievements : MonoBehaviour
 		}
 		if (achievements[3].achievementState == 0)
 		{
-			for (int l = 0; l < 5; l++)
+			for (int plane = 0; plane < 5; plane++)
 			{
-				for (int m = 0; m < 10; m++)
+				for (int mission = 0; mission < 10; mission++)
 				{
-					score += gameProgress.IsStarUnlocked(m + l * 10 + 1, 0) ? 1 : 0;
-					score += gameProgress.IsStarUnlocked(m + l * 10 + 1, 1) ? 1 : 0;
-					score += gameProgress.IsStarUnlocked(m + l * 10 + 1, 2) ? 1 : 0;
+					score += gameProgress.IsStarUnlocked(mission + plane * 10 + 1, 0) ? 1 : 0;
+					score += gameProgress.IsStarUnlocked(mission + plane * 10 + 1, 1) ? 1 : 0;
+					score += gameProgress.IsStarUnlocked(mission + plane * 10 + 1, 2) ? 1 : 0;
 				}
 				if (score == 30)
 				{
@@ -145,9 +145,9 @@ public class Achievements : MonoBehaviour
 		}
 		if (achievements[4].achievementState == 0)
 		{
-			for (int n = 0; n < 50; n++)
+			for (int mission = 0; mission < 50; mission++)
 			{
-				score += PlayerPrefs.GetInt("MissionID" + (n + 1));
+				score += PlayerPrefs.GetInt("MissionID" + (mission + 1));
 			}
 			if (score == 50)
 			{
@@ -160,11 +160,11 @@ public class Achievements : MonoBehaviour
 		{
 			return;
 		}
-		for (int num = 0; num < 50; num++)
+		for (int mission = 0; mission < 50; mission++)
 		{
-			score += gameProgress.IsStarUnlocked(num + 1, 0) ? 1 : 0;
-			score += gameProgress.IsStarUnlocked(num + 1, 1) ? 1 : 0;
-			score += gameProgress.IsStarUnlocked(num + 1, 2) ? 1 : 0;
+			score += gameProgress.IsStarUnlocked(mission + 1, 0) ? 1 : 0;
+			score += gameProgress.IsStarUnlocked(mission + 1, 1) ? 1 : 0;
+			score += gameProgress.IsStarUnlocked(mission + 1, 2) ? 1 : 0;
 		}
 		if (score == 150)
 		{

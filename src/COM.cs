@@ -6,11 +6,11 @@ public class COM : MonoBehaviour
 
 	public GameObject comObj;
 
-	private bool bol = true;
+	private bool firstUpdate = true;
 
 	private void LateUpdate()
 	{
-		if (bol)
+		if (firstUpdate)
 		{
 			if (comObj != null)
 			{
@@ -21,7 +21,7 @@ public class COM : MonoBehaviour
 				GetComponent<Rigidbody>().centerOfMass = com;
 			}
 			Debug.Log(GetComponent<Rigidbody>().centerOfMass);
-			bol = false;
+			firstUpdate = false;
 		}
 	}
 }

@@ -35,8 +35,8 @@ using UnityEngine.EventSystems;
 
          float vert = -delta.y;
          Quaternion targetRot = Quaternion.Euler(vert, 0, 0); 
-         float dt = Vector3.Dot(CamTarget.transform.rotation*Vector3.up, targetRot* Vector3.up);
-         vert = dt > _maxDisplacementFactor ?vert : 0;
+         float dot = Vector3.Dot(CamTarget.transform.rotation*Vector3.up, targetRot* Vector3.up);
+         vert = dot > _maxDisplacementFactor ?vert : 0;
          CamTarget.transform.rotation *= Quaternion.Inverse(Quaternion.Euler(vert, -delta.x, 0));
          delta = Vector2.zero;
      

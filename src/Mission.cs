@@ -200,11 +200,11 @@ public class Mission : MonoBehaviour
 		{
 			fadeScreen = _loseScreen;
 			// Play a small gun down sound
-			SoundManager gunshots = _player.GetComponentInChildren<SoundManager>();
+			SoundManager soundManager = _player.GetComponentInChildren<SoundManager>();
 			
-			if (gunshots != null)
+			if (soundManager != null)
 			{
-				gunshots.Death(false);
+				soundManager.Death(false);
 			}
 
 		}

@@ -138,11 +138,11 @@ public class Radar : MonoBehaviour {
 		}
 	}
 
-	Tween t;
+	Tween zoomTween;
 	public void ReScale() {
 		// Stops the running zoom tween so two tweens never drive Ratio at once.
-		if (t != null && t.IsPlaying ()) {
-			t.Kill (false);
+		if (zoomTween != null && zoomTween.IsPlaying ()) {
+			zoomTween.Kill (false);
 		}
 		scaleFactor++;
 		if (scaleFactor > 4) {
@@ -150,7 +150,7 @@ public class Radar : MonoBehaviour {
 		}
 		// Zoom cycles through 1 to 4. With InitRatio 15, Ratio goes 30, 45, 60, then back to 15,
 		// and a larger Ratio shows more area.
-		t = DOTween.To (() => Ratio, x => Ratio = x, InitRatio * scaleFactor, 0.5f);
+		zoomTween = DOTween.To (() => Ratio, x => Ratio = x, InitRatio * scaleFactor, 0.5f);
 		if (ZoomText != null) {
 			ZoomText.text = "x" + scaleFactor;
 		}

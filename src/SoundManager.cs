@@ -32,7 +32,7 @@ public class SoundManager : MonoBehaviour
 
 	private bool inside;
 
-	private bool isDead = true;
+	private bool isAlive = true;
 
 	private void Start()
 	{
@@ -124,9 +124,9 @@ public class SoundManager : MonoBehaviour
 
 	public void Death(bool water = false)
 	{
-		if (isDead)
+		if (isAlive)
 		{
-			isDead = false;
+			isAlive = false;
 			if (water)
 			{
 				crashWater.Play();

@@ -103,11 +103,11 @@ namespace WelbeVel.Rateme
             if (!PlayerPrefs.HasKey("ratemedate"))
                 return true;
             
-            System.DateTime x = System.Convert.ToDateTime(PlayerPrefs.GetString("ratemedate"));
+            System.DateTime lastDisplay = System.Convert.ToDateTime(PlayerPrefs.GetString("ratemedate"));
 
-            System.DateTime y = System.DateTime.Now;
+            System.DateTime now = System.DateTime.Now;
 
-            int time = (int) ((y - x).TotalHours);
+            int time = (int) ((now - lastDisplay).TotalHours);
 
             Debug.Log(time);
 

@@ -13,7 +13,7 @@ namespace WelbeVel.Rateme
 		public StarHandler Handler;
 
 		private float time;
-		private bool star;
+		private bool canHover;
 
         /// <summary>
         /// Hovers are ignored until this wait ends. At timeScale 0.01, 0.0025 scaled seconds is
@@ -24,7 +24,7 @@ namespace WelbeVel.Rateme
             Time.timeScale = 0.01f;
 			time = Time.time;
 			yield return new WaitForSeconds (0.0025f);
-			star = true;
+			canHover = true;
 			Debug.Log ("FACKYOE");
 		}
 
@@ -39,7 +39,7 @@ namespace WelbeVel.Rateme
 
 		public void OnPointerEnter(PointerEventData eventData)
 		{
-			if(star)
+			if(canHover)
 				Handler.HoverStar (ID);
 		}
 
