@@ -4,9 +4,6 @@ using System.Collections;
 public class AutoDestroyer : MonoBehaviour
 {
     private const float _time = 10f;
-    public AutoDestroyer()
-    {
-    }
 
     private void OnEnable()
     {

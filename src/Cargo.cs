@@ -4,10 +4,6 @@ using System.Collections;
 public class Cargo : MonoBehaviour
 {
 	
-	public Cargo ()
-	{
-	}
-	
 	public void Drop ()
 	{
 		StartCoroutine ("DelayedDrop");

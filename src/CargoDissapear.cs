@@ -3,9 +3,6 @@ using UnityEngine;
 public class CargoDissapear : MonoBehaviour
 {
 	
-	public CargoDissapear()
-	{
-	}
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.GetComponentInParent<Aircraft>() == null)

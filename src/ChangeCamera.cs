@@ -10,10 +10,6 @@ public class ChangeCamera : MonoBehaviour
 
 	private bool _interiorActive;
 
-	public ChangeCamera ()
-	{
-	}
-	
 	public void Switch(){
 
 		if(_interiorActive){

@@ -6,10 +6,6 @@ public class CockpitCamera : MonoBehaviour
 	public GameObject _exteriorCamera;
 	public PlaneSelector _planeSelector;
 
-	public CockpitCamera ()
-	{
-	}
-		
 	public void SwitchCamera ()
 	{
 		_exteriorCamera.SetActive (!_exteriorCamera.activeSelf);

@@ -3,9 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class CrashTrigger : MonoBehaviour
 {
-	public CrashTrigger()
-	{
-	}
 	private void OnTriggerEnter(Collider other)
 	{
 		Aircraft aircraft = other.GetComponentInParent<Aircraft>();

@@ -4,10 +4,6 @@ public class PauseButton : MonoBehaviour
 {
 	public GameObject _pauseScreen;
 
-	public PauseButton ()
-	{
-	}
-	
 	public void Pause () {
  		FindObjectOfType<GameManager> ().PauseGame();
 		_pauseScreen.SetActive (true);

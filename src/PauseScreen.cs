@@ -4,10 +4,6 @@ public class PauseScreen : MonoBehaviour
 {
 	public GameObject _settingsScreen;
 	
-	public PauseScreen ()
-	{
-	}
-
 	public void ResumeGame () {
 		FindObjectOfType<GameManager> ().UnpauseGame();
 		gameObject.SetActive (false);

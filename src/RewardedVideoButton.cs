@@ -12,12 +12,6 @@ public class RewardedVideoButton : MonoBehaviour
         public AudioSource AudioSource;
         public AudioClip cointSound;
 
-    public RewardedVideoButton()
-    {
-        
-        
-    }
-    
     public static int CLAIMED = 0;
 
     public void OnClick()

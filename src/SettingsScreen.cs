@@ -6,10 +6,6 @@ public class SettingsScreen : MonoBehaviour
 	public GameObject _joystick;
 	public GameObject _pauseScreen;
 	
-	public SettingsScreen ()
-	{
-	}
-
 	public void SetTiltControl () {
 		_joystick.SetActive (false);
 		_tiltControl.enabled = true;

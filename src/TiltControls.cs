@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using UnityEngine;
-
 /// <summary>
 /// Used to control the aircraft via accelerometer.
 /// </summary>

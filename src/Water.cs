@@ -4,11 +4,6 @@ using System.Collections;
 public class Water : MonoBehaviour
 {
 	
-	public Water()
-	{
-		
-	}
-	
 	// Use this for initialization
 	private void Start()
 	{
